@@ -72,10 +72,11 @@ namespace Android
         {
             lock (Activity.UiThread)
             {
-                if (TopWindow == null)
+                var window = TopWindow;
+                if (window == null)
                     return "(app closed)\n";
-                var text = new StringBuilder("== " + ((object)TopDialog ?? TopActivity).GetType().Name + Colours(TopWindow.Background) + "\n");
-                foreach (var (view, depth) in Shown(TopWindow))
+                var text = new StringBuilder("== " + ((object)TopDialog ?? TopActivity).GetType().Name + Colours(window.Background) + "\n");
+                foreach (var (view, depth) in Shown(window))
                 {
                     view.Animation?.ApplyNow();
                     text.Append(' ', 2 * depth).Append(view.GetType().Name);

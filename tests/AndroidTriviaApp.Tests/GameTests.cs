@@ -12,8 +12,6 @@ namespace AndroidTriviaApp.Tests
 {
     public class GameTests : HostTest
     {
-        static readonly Guid Population = new Guid("52f695ed-e795-4bde-aec1-03cd7349e023");
-
         /// <summary>Starts the Population game and gives each of its countries' population.</summary>
         static Dictionary<string, decimal> StartPopulationGame()
         {

@@ -8,7 +8,6 @@ namespace AndroidTriviaApp.Tests
 {
     public class HighScoreTests : HostTest
     {
-        static readonly Guid Population = new Guid("52f695ed-e795-4bde-aec1-03cd7349e023");
         static readonly Guid Area = new Guid("d2fd57c1-2501-4df4-9400-cf30e8eddee0");
         static readonly Guid MeltingPoint = new Guid("a68c0564-1363-40dd-ba36-7a0218f4d5ab");
 

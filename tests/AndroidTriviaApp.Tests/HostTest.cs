@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Android;
 using Android.App;
+using Android.Views;
 using AndroidTriviaApp.Control;
 using Xunit;
 
@@ -20,6 +21,8 @@ namespace AndroidTriviaApp.Tests
     /// </summary>
     public abstract class HostTest : IDisposable
     {
+        protected static readonly Guid Population = new Guid("52f695ed-e795-4bde-aec1-03cd7349e023");
+
         protected HostTest()
         {
             Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory().FullName);
@@ -33,13 +36,14 @@ namespace AndroidTriviaApp.Tests
         protected static List<string> Texts() =>
             Regex.Matches(Host.Screen(), "\"(.*)\"").Select(m => m.Groups[1].Value).ToList();
 
-        protected static IEnumerable<T> Shown<T>() => Host.Shown(Host.TopWindow).Select(s => s.View).OfType<T>();
+        /// <summary>The views of type T that show in a window, the top one unless another is given.</summary>
+        protected static IEnumerable<T> Shown<T>(Window window = null) => Host.Shown(window ?? Host.TopWindow).Select(s => s.View).OfType<T>();
 
         /// <summary>Stops a game left running, so that its timer cannot end it in a later test.</summary>
         public void Dispose()
         {
             foreach (var activity in Activity.Started)
-                foreach (var timer in Host.Shown(activity.Window).Select(s => s.View).OfType<TimerView>())
+                foreach (var timer in Shown<TimerView>(activity.Window))
                     timer.StopTimer();
         }
     }

@@ -3,6 +3,8 @@
 // shows the top one and delivers its clicks and back presses.
 using System;
 using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 using Android.Content;
 using Android.OS;
 using Android.Views;
@@ -42,10 +44,18 @@ namespace Android.App
             Window.Views.Add(view);
         }
 
+        /// <summary>What other threads posted to the UI thread, to run there in order.</summary>
+        static Task _posted = Task.CompletedTask;
+        static readonly object PostLock = new object();
+
+        /// <summary>Runs the action at once on the UI thread; from another thread, posts it there.</summary>
         public void RunOnUiThread(Action action)
         {
-            lock (UiThread)
+            if (Monitor.IsEntered(UiThread))
                 action();
+            else
+                lock (PostLock)
+                    _posted = _posted.ContinueWith(t => { lock (UiThread) action(); });
         }
 
         public void StartActivity(Intent intent) => Start(intent.Type);

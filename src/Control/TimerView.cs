@@ -3,6 +3,7 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using System;
+using System.Runtime.CompilerServices;
 
 namespace AndroidTriviaApp.Control
 {
@@ -60,6 +61,7 @@ namespace AndroidTriviaApp.Control
             this.AddView(_text);
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal void StartTimer()
         {
             _timeLeft = TimerLength;
@@ -81,6 +83,7 @@ namespace AndroidTriviaApp.Control
         /// </summary>
         public bool TimerActive => _timer != null && _timer.Enabled;
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal void StopTimer()
         {
             _bar.ClearAnimation();
@@ -107,10 +110,14 @@ namespace AndroidTriviaApp.Control
 
         /// <summary>
         /// Runs on a thread-pool thread, not the UI thread; this is why UpdateView posts to the UI
-        /// thread.
+        /// thread. A tick can come after StopTimer or StartTimer: one of a stopped or replaced timer
+        /// is dropped, and the lock keeps it from running while they do.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void T_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
+            if (sender != _timer || !_timer.Enabled)
+                return;
             var lastValue = _timeLeft;
             _timeLeft -= Convert.ToInt32(((System.Timers.Timer)sender).Interval);
             int interval;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Android;
 using AndroidTriviaApp.Control;
@@ -68,6 +69,28 @@ namespace AndroidTriviaApp.Tests
             Host.Click(answer);
             Assert.Equal(answer, AnswerButtons()[0].Text);
             Assert.Single(LocalStorage.GetHighScores());
+        }
+
+        [Fact]
+        public void LateTickOfAStoppedOrReplacedTimerChangesNothing()
+        {
+            StartPopulationGame();
+            var timer = Shown<TimerView>().Single();
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            // A tick that the thread pool runs only after the timer was stopped, or replaced.
+            void LateTick(object from) => typeof(TimerView).GetMethod("T_Elapsed", flags).Invoke(timer, new[] { from, null });
+            timer.StopTimer();
+            timer.Interval = timer.TimerLength;
+            timer.StartTimer();
+            var first = typeof(TimerView).GetField("_timer", flags).GetValue(timer);
+            timer.StopTimer();
+            LateTick(first);
+            timer.StartTimer();
+            LateTick(first);
+            Thread.Sleep(100);
+
+            Assert.True(timer.TimerActive);
+            Assert.DoesNotContain("Game over at level 1", Texts());
         }
 
         class MiddleIndexLogic : GameDataItemFetcherLogic

@@ -21,23 +21,23 @@ namespace AndroidTriviaApp.Control
         const int FadeTime = 250;
         const int FadeDelay = 350;
 
-        public StartGameDialog(Context context, Android.App.Activity a)
+        public StartGameDialog(Context context, Android.App.Activity ownerActivity)
             : base(context)
         {
             SetTitle(context.Resources.GetString(Resource.String.LabelSelectQuestionCategory));
-            this.OwnerActivity = a;
+            this.OwnerActivity = ownerActivity;
         }
 
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
 
             base.OnCreate(savedInstanceState);
-            var ly = new LinearLayout(this.Context) { Orientation = Orientation.Vertical };
+            var layout = new LinearLayout(this.Context) { Orientation = Orientation.Vertical };
             // The content view gets a fixed 1000 by 1500 size scaled through Tools, so the frame
             // below fills that area rather than wrapping its content.
-            AddContentView(ly, new ViewGroup.LayoutParams(Tools.GetPixelSizeHorizontal(1000), Tools.GetPixelSize(1500)));
-            ly.LayoutParameters = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.MatchParent);
-            _selectonLayout = new FrameLayout(Context)
+            AddContentView(layout, new ViewGroup.LayoutParams(Tools.GetPixelSizeHorizontal(1000), Tools.GetPixelSize(1500)));
+            layout.LayoutParameters = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.MatchParent);
+            _selectionLayout = new FrameLayout(Context)
             {
                 LayoutParameters = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.MatchParent)
                 {
@@ -46,12 +46,12 @@ namespace AndroidTriviaApp.Control
                     MarginEnd = Tools.GetPixelSizeHorizontal(20),
                 }
             };
-            ly.AddView(_selectonLayout);
+            layout.AddView(_selectionLayout);
 
             // The games list is added first and the category list second, so the category list
             // sits on top in the frame and is the one the user sees at the start.
-            BuildGamesButtons(_selectonLayout);
-            BuildCategoryButtons(_selectonLayout);
+            BuildGamesButtons(_selectionLayout);
+            BuildCategoryButtons(_selectionLayout);
 
             // The games list starts fully transparent; only its alpha hides it until a category is
             // picked.
@@ -76,10 +76,10 @@ namespace AndroidTriviaApp.Control
             backButton.Click += btnBackClick;
 
             backLayout.AddView(backButton);
-            ly.AddView(backLayout);
+            layout.AddView(backLayout);
         }
 
-        private FrameLayout _selectonLayout;
+        private FrameLayout _selectionLayout;
         LinearLayout _gameScrollLayout;
         private ScrollView _gamesScroll;
         private ScrollView _categoryScroll;
@@ -125,10 +125,10 @@ namespace AndroidTriviaApp.Control
 
         void btnCategoryClicked(object sender, EventArgs e)
         {
-            var oldButton = sender as TextParameterButton;
+            var categoryButton = sender as TextParameterButton;
             // The games list is rebuilt before it starts fading in, so it never shows the previous
             // category's buttons.
-            this.FillGamesList(oldButton.Parameter);
+            this.FillGamesList(categoryButton.Parameter);
             _categoryScroll.Animate().Alpha(0).SetDuration(FadeTime).SetStartDelay(0)
                 .WithEndAction(new Runnable(() =>
                 {
@@ -155,12 +155,12 @@ namespace AndroidTriviaApp.Control
             btnBackClick(null, EventArgs.Empty);
         }
 
-        void BuildGamesButtons(FrameLayout ly)
+        void BuildGamesButtons(FrameLayout frame)
         {
             _gamesScroll = new ScrollView(Context);
             _gamesScroll.LayoutParameters = new FrameLayout.LayoutParams(FrameLayout.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
             _gamesScroll.ScrollbarFadingEnabled = false;
-            ly.AddView(_gamesScroll);
+            frame.AddView(_gamesScroll);
 
             _gameScrollLayout = new LinearLayout(Context)
             {
@@ -216,66 +216,66 @@ namespace AndroidTriviaApp.Control
         {
             var btn = sender as TextParameterButton;
             // First throws if no available game still has this Guid.
-            var gg = GamesManager.GetAvailableGames().First(x => x.Guid.ToString() == btn.Parameter);
+            var selectedGame = GamesManager.GetAvailableGames().First(x => x.Guid.ToString() == btn.Parameter);
             // Only a callback is stored here; the JSON loading inside it runs whenever
             // HighLowGameActivity calls FillGameData, not when the button is clicked.
-            HighLowGameActivity.FillGameData = g =>
+            HighLowGameActivity.FillGameData = game =>
             {
-                g.Title = gg.Title;
-                g.Category = gg.Category;
-                g.ValueTextFormat = gg.ValueTextFormat;
-                g.QuestionText = gg.QuestionText;
-                g.ValueFormat = gg.ValueFormat;
-                g.Guid = gg.Guid;
+                game.Title = selectedGame.Title;
+                game.Category = selectedGame.Category;
+                game.ValueTextFormat = selectedGame.ValueTextFormat;
+                game.QuestionText = selectedGame.QuestionText;
+                game.ValueFormat = selectedGame.ValueFormat;
+                game.Guid = selectedGame.Guid;
 
                 var resourceId = Context.Resources.GetIdentifier(
-                    gg.QuestionResourceName,
+                    selectedGame.QuestionResourceName,
                     "raw", OwnerActivity.PackageName);
                 using (var reader = new StreamReader(Context.Resources.OpenRawResource(resourceId)))
                 {
-                    var config = JArray.Parse(reader.ReadToEnd());
+                    var items = JArray.Parse(reader.ReadToEnd());
 
                     // Items with a null value field are dropped before reading the value as
                     // decimal. Items without a name in the active language are dropped, and the
                     // rest are sorted ascending by value.
-                    g.AvailableItems = config.Where(x => x[gg.ValueFieldName].Type != JTokenType.Null)
+                    game.AvailableItems = items.Where(x => x[selectedGame.ValueFieldName].Type != JTokenType.Null)
                         .Select(x => new GameDataItem()
                         {
-                            Value = x.Value<decimal>(gg.ValueFieldName),
+                            Value = x.Value<decimal>(selectedGame.ValueFieldName),
                             Text = x.Value<string>(LocalStorage.GetActiveLanguage() == LanguageEnum.Hebrew ? "HebrewName" : "EnglishName")
                         }).Where(x => x.Text != null)
                         .OrderBy(x => x.Value).ToList();
 
                     // This works on the list that is already sorted, so any value comparison there
                     // sees neighbours in order.
-                    new GameDataItemFetcherLogic().ClearDoubleValuesItems(g.AvailableItems);
-                    g.AvailableItems.ForEach(x =>
+                    new GameDataItemFetcherLogic().ClearDoubleValuesItems(game.AvailableItems);
+                    game.AvailableItems.ForEach(x =>
                    {
                        // Scale factor and delta are copied onto an item only when the game defines
                        // them; otherwise each item keeps its own default.
-                       if (gg.ScaleFactor.HasValue)
-                           x.ScaleFactor = gg.ScaleFactor.Value;
-                       if (gg.ValueDelta.HasValue)
-                           x.ValueDelta = gg.ValueDelta.Value;
+                       if (selectedGame.ScaleFactor.HasValue)
+                           x.ScaleFactor = selectedGame.ScaleFactor.Value;
+                       if (selectedGame.ValueDelta.HasValue)
+                           x.ValueDelta = selectedGame.ValueDelta.Value;
                    });
                 }
             };
 
-            var newActivity = new Intent(Context, typeof(HighLowGameActivity));
-            newActivity.SetFlags(ActivityFlags.NewTask);
+            var intent = new Intent(Context, typeof(HighLowGameActivity));
+            intent.SetFlags(ActivityFlags.NewTask);
             // The flag is set before the activity starts, so it is already true when the new
             // activity starts up.
             HighLowGameActivity.GameActive = true;
-            OwnerActivity.StartActivity(newActivity);
+            OwnerActivity.StartActivity(intent);
             OwnerActivity.OverridePendingTransition(Resource.Animation.anim_slide_in_left, Resource.Animation.anim_slide_out_left);
         }
 
-        void BuildCategoryButtons(FrameLayout ly)
+        void BuildCategoryButtons(FrameLayout frame)
         {
             _categoryScroll = new ScrollView(Context);
             _categoryScroll.LayoutParameters = new FrameLayout.LayoutParams(FrameLayout.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
             _categoryScroll.ScrollbarFadingEnabled = false;
-            ly.AddView(_categoryScroll);
+            frame.AddView(_categoryScroll);
 
             var scrollInner = new LinearLayout(Context)
             {
@@ -284,11 +284,11 @@ namespace AndroidTriviaApp.Control
             scrollInner.SetPadding(0, 0, 0, Tools.GetPixelSize(50));
             _categoryScroll.AddView(scrollInner);
 
-            var l = GamesManager.GetAvailableGames();
+            var games = GamesManager.GetAvailableGames();
 
             // One button per distinct category, in ordinal-sorted order; games of the same
             // category share a single button.
-            foreach (var category in l.Select(x => x.Category).Distinct().OrderBy(x => x))
+            foreach (var category in games.Select(x => x.Category).Distinct().OrderBy(x => x))
             {
 
                 var btn = new TextParameterButton(Context, category)
@@ -315,9 +315,9 @@ namespace AndroidTriviaApp.Control
     /// </summary>
     public class TextParameterButton : MyButton
     {
-        public TextParameterButton(Context context, string p) : base(context)
+        public TextParameterButton(Context context, string parameter) : base(context)
         {
-            Parameter = p;
+            Parameter = parameter;
         }
 
         public string Parameter { get; }

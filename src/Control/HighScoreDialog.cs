@@ -28,24 +28,24 @@ namespace AndroidTriviaApp.Control
         {
             base.OnCreate(savedInstanceState);
 
-            LinearLayout layout1 = new LinearLayout(Context)
+            LinearLayout layout = new LinearLayout(Context)
             {
                 Orientation = Orientation.Vertical
             };
             // AddContentView is overridden in MyDialog to wrap this layout beneath the title view;
             // the fixed 1000 by 1300 size comes from the Tools scaling helpers.
-            AddContentView(layout1, new ViewGroup.LayoutParams(Tools.GetPixelSizeHorizontal(1000), Tools.GetPixelSize(1300)));
+            AddContentView(layout, new ViewGroup.LayoutParams(Tools.GetPixelSizeHorizontal(1000), Tools.GetPixelSize(1300)));
 
             // Head Row
-            LinearLayout layout2 = new LinearLayout(Context)
+            LinearLayout headerRow = new LinearLayout(Context)
             {
                 Orientation = Orientation.Horizontal
             };
-            layout2.LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
-            layout1.AddView(layout2);
+            headerRow.LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
+            layout.AddView(headerRow);
             // The header row reuses CreateRow so its columns line up with the data rows; the
             // callback bolds and underlines each of its three cells.
-            CreateRow(layout2,
+            CreateRow(headerRow,
                 Context.Resources.GetString(Resource.String.HighScoreDialog_Game),
                 Context.Resources.GetString(Resource.String.HighScoreDialog_Level),
                 Context.Resources.GetString(Resource.String.HighScoreDialog_Date),
@@ -60,19 +60,19 @@ namespace AndroidTriviaApp.Control
             // The fixed 900 height keeps the close button on screen however many scores exist;
             // longer lists scroll inside this view.
             scrollView.LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, Tools.GetPixelSize(900));
-            LinearLayout layout3 = new LinearLayout(Context)
+            LinearLayout scoresLayout = new LinearLayout(Context)
             {
                 Orientation = Orientation.Vertical
             };
 
-            layout1.AddView(scrollView);
-            scrollView.AddView(layout3);
+            layout.AddView(scrollView);
+            scrollView.AddView(scoresLayout);
 
             var highScores = LocalStorage.GetHighScores();
 
             // Keyed by Guid so each score finds its game in one lookup; ToDictionary throws if two
             // available games share a Guid.
-            var dict = GamesManager.GetAvailableGames().ToDictionary(x => x.Guid);
+            var gamesByGuid = GamesManager.GetAvailableGames().ToDictionary(x => x.Guid);
 
             // Highest level first; ties go to the older entry, so whoever reached a level first
             // ranks above later equal scores.
@@ -80,19 +80,19 @@ namespace AndroidTriviaApp.Control
             {
                 // Scores whose game is not among the available games are skipped entirely, so an
                 // empty or unmatched score list leaves only the header row.
-                if (dict.ContainsKey(item.GameGuid))
+                if (gamesByGuid.ContainsKey(item.GameGuid))
                 {
-                    GameModel game = dict[item.GameGuid];
+                    GameModel game = gamesByGuid[item.GameGuid];
 
                     // Data Row
-                    LinearLayout layout4 = new LinearLayout(Context)
+                    LinearLayout scoreRow = new LinearLayout(Context)
                     {
                         Orientation = Orientation.Horizontal
                     };
-                    layout3.AddView(layout4);
+                    scoresLayout.AddView(scoreRow);
                     // The stored time is converted to local time before formatting with the app's
                     // short date format.
-                    CreateRow(layout4, game.DisplayText, item.Level.ToString(), item.DateTime.ToLocalTime().ToString(LocalStorage.GetShortDateFormat()));
+                    CreateRow(scoreRow, game.DisplayText, item.Level.ToString(), item.DateTime.ToLocalTime().ToString(LocalStorage.GetShortDateFormat()));
                 }
             }
 
@@ -101,7 +101,7 @@ namespace AndroidTriviaApp.Control
             btnClose.Text = Context.Resources.GetString(Resource.String.HighScoreDialog_Close);
             btnClose.LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, Tools.GetPixelSize(120)) { MarginStart = Tools.GetPixelSizeHorizontal(200), MarginEnd = Tools.GetPixelSizeHorizontal(200), TopMargin = Tools.GetPixelSize(50), BottomMargin = Tools.GetPixelSize(50) };
             btnClose.Click += BtnClose_Click;
-            layout1.AddView(btnClose);
+            layout.AddView(btnClose);
         }
 
         private void BtnClose_Click(object sender, EventArgs e)
@@ -136,7 +136,7 @@ namespace AndroidTriviaApp.Control
             onTextViewCreation?.Invoke(textView);
             row.AddView(textView);
 
-            // Status
+            // Level
             textView = new MyTextView(Context)
             {
                 LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent)

@@ -15,35 +15,35 @@ namespace AndroidTriviaApp.Logic
 
         public void ClearDoubleValuesItems(List<GameDataItem> items)
         {
-            List<GameDataItem> sortedNoDuplicate = new List<GameDataItem>();
+            List<GameDataItem> noDuplicates = new List<GameDataItem>();
             HashSet<decimal> bank = new HashSet<decimal>();
             // Shuffling first makes a random one of equal-valued items survive.
             foreach (var i in items.OrderBy(x => Guid.NewGuid()))
             {
                 if (!bank.Contains(i.Value))
                 {
-                    sortedNoDuplicate.Add(i);
+                    noDuplicates.Add(i);
                     bank.Add(i.Value);
                 }
             }
 
             items.Clear();
-            items.AddRange(sortedNoDuplicate.OrderBy(x => x.Value));
+            items.AddRange(noDuplicates.OrderBy(x => x.Value));
         }
 
         public List<GameDataItem> GetNextItems(List<GameDataItem> availableItems, int level)
         {
-            List<GameDataItem> ReturnList(List<GameDataItem> lst, GameDataItem v, GameDataItem i2)
+            List<GameDataItem> ReturnList(List<GameDataItem> items, GameDataItem item1, GameDataItem item2)
             {
-                var output_to_game = new List<GameDataItem>();
-                output_to_game.Add(v);
-                output_to_game.Add(i2);
+                var pair = new List<GameDataItem>();
+                pair.Add(item1);
+                pair.Add(item2);
                 // Random order so the larger item is not always shown first.
-                var ret = output_to_game.OrderBy(x => Guid.NewGuid()).ToList();
+                var ret = pair.OrderBy(x => Guid.NewGuid()).ToList();
                 // Removal matches by Value, so values in the list must be unique, as
                 // ClearDoubleValuesItems leaves them, and both items must still be present.
-                lst.RemoveAt(lst.FindIndex(x => x.Value==v.Value));
-                lst.RemoveAt(lst.FindIndex(x => x.Value == i2.Value));
+                items.RemoveAt(items.FindIndex(x => x.Value==item1.Value));
+                items.RemoveAt(items.FindIndex(x => x.Value == item2.Value));
                 return ret;
             }
             List<GameDataItem> returnList = new List<GameDataItem>();

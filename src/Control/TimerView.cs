@@ -68,7 +68,7 @@ namespace AndroidTriviaApp.Control
             // A new timer is made on every start and the previous one is not stopped here, so call
             // StopTimer before restarting.
             _timer = new System.Timers.Timer();
-            _timer.Elapsed += T_Elapsed; ;
+            _timer.Elapsed += Timer_Elapsed;
             _timer.Interval = Interval;
             UpdateView();
             _timer.Start();
@@ -79,7 +79,7 @@ namespace AndroidTriviaApp.Control
         }
 
         /// <summary>
-        /// False once the countdown reaches zero, because T_Elapsed stops the timer.
+        /// False once the countdown reaches zero, because Timer_Elapsed stops the timer.
         /// </summary>
         public bool TimerActive => _timer != null && _timer.Enabled;
 
@@ -114,19 +114,18 @@ namespace AndroidTriviaApp.Control
         /// is dropped, and the lock keeps it from running while they do.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
-        private void T_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        private void Timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             if (sender != _timer || !_timer.Enabled)
                 return;
             var lastValue = _timeLeft;
             _timeLeft -= Convert.ToInt32(((System.Timers.Timer)sender).Interval);
             int interval;
-            // BarWidth is used here as a tick interval of 1000 ms. In the first 2 s of elapsed
-            // time a tick plays each whole second, up to 4.5 s every 500 ms, and after that every
-            // 250 ms.
+            // In the first 2 s of elapsed time a tick plays each whole second, up to 4.5 s every
+            // 500 ms, and after that every 250 ms.
             if (TimerLength - _timeLeft <= 2000)
             {
-                interval = BarWidth;
+                interval = 1000;
             }
             else if (TimerLength - _timeLeft <= 4500)
             {

@@ -78,7 +78,7 @@ namespace AndroidTriviaApp.Tests
             var timer = Shown<TimerView>().Single();
             var flags = BindingFlags.NonPublic | BindingFlags.Instance;
             // A tick that the thread pool runs only after the timer was stopped, or replaced.
-            void LateTick(object from) => typeof(TimerView).GetMethod("T_Elapsed", flags).Invoke(timer, new[] { from, null });
+            void LateTick(object from) => typeof(TimerView).GetMethod("Timer_Elapsed", flags).Invoke(timer, new[] { from, null });
             timer.StopTimer();
             timer.Interval = timer.TimerLength;
             timer.StartTimer();

@@ -20,6 +20,8 @@ namespace Android.Views
 
     public enum MotionEventActions { Down = 0, Up = 1 }
 
+    public enum WindowFeatures { NoTitle = 1 }
+
     public class MotionEvent
     {
         internal MotionEvent(MotionEventActions action) { Action = action; }

@@ -39,7 +39,7 @@ namespace AndroidTriviaApp.Control
             Click += MyButton_Click;
         }
 
-        public MyButton(Context context, IAttributeSet a) : base(context, a)
+        public MyButton(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             this.MyInit();
         }

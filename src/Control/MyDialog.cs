@@ -27,9 +27,9 @@ namespace AndroidTriviaApp.Control
 
         public MyDialog(Context context) : base(context)
         {
-            // Feature id 1 is passed before any content is added, since window features must be
-            // requested first.
-            RequestWindowFeature(1);
+            // The title bar is turned off before any content is added, since window features must
+            // be requested first.
+            RequestWindowFeature((int)WindowFeatures.NoTitle);
 
             var gradientDrawable = new GradientDrawable(GradientDrawable.Orientation.TlBr, new int[] { Color.ParseColor("#FFFFFF"), Color.ParseColor("#D2D2D2") });
             gradientDrawable.SetCornerRadii(new float[] { Tools.GetPixelSize(20), Tools.GetPixelSize(20), Tools.GetPixelSize(20), Tools.GetPixelSize(20), Tools.GetPixelSize(20), Tools.GetPixelSize(20), Tools.GetPixelSize(20), Tools.GetPixelSize(20) });
